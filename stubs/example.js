@@ -1,0 +1,1 @@
+var clip : AnimationInfo; Physics.bounceTreshold = 2; // bounceTreshold
