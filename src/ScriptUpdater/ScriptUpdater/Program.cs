@@ -30,7 +30,7 @@ namespace ScriptUpdater
             var provider = ConfigurationProviderFor(file);
             var updater = ScriptUpdaterFor(args[0], provider);
             var output = args[2].Unquote();
-            return UpdateLanguage(updater, CompilerResponseFileParser.Parse(new StreamReader(args[3].Unquote())), args[1].Unquote(), output);
+            return UpdateLanguage(updater, file, args[1].Unquote(), output);
         }
 
         private static int ValidateConfigurationFromAttributes(string[] args)
