@@ -43,22 +43,22 @@ namespace ScriptUpdater
             }
             var assemblyToVerify = argsToCheck.ElementAt(0);
             var factory = new ObsoleteAttributeBasedConfigurationFactory(assemblyToVerify);
-            var valid = new ConfigurationValidator(factory.Configuraton, new[] {assemblyToVerify});
-            if (valid.IsValid())
+            var validator = new ConfigurationValidator(factory.Configuraton, new[] {assemblyToVerify});
+            if (validator.IsValid())
             {
                 Console.WriteLine("configuration is OK!");
                 return 0;
             }
 
-            Console.WriteLine("{0} invalid configuration found:", valid.InvalidEntries.Count());
+            Console.WriteLine("{0} invalid configuration found:", validator.InvalidEntries.Count());
             var color = Console.ForegroundColor;
             Console.ForegroundColor = ConsoleColor.Yellow;
-            foreach (var invalidEntry in valid.InvalidEntries)
+            foreach (var invalidEntry in validator.InvalidEntries)
             {
                 Console.WriteLine(invalidEntry);
             }
             Console.ForegroundColor = color;
-            return -valid.InvalidEntries.Count();
+            return -validator.InvalidEntries.Count();
         }
 
         private static IScriptUpdater ScriptUpdaterFor(string targetLanguage, IConfigurationProvider configProvider)
